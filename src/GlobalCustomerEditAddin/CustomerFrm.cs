@@ -78,7 +78,10 @@ namespace GlobalCustomerEditAddin
             }
             if (dgvShipTo.Rows.Count > 0)
             {
-                dgvShipTo.Rows[0].Selected = true; //triggers SelectionChanged
+                dgvShipTo.Rows[0].Selected = true;
+                // Under Mono the grid selects row 0 while it is filled, before its cells hold values,
+                // so selecting it again raises no SelectionChanged: fill the Ship To boxes here.
+                dgvShipTo_SelectionChanged(dgvShipTo, EventArgs.Empty);
             }
             else
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ADODB;
+using QSRulesInterface.QSExtensions;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
@@ -289,17 +290,17 @@ namespace QSRulesInterface
         /// or argument list fails only at run time, and every cast at a call site relies on the
         /// host's return type.
         /// </summary>
-        public static Object Get(Object ob, String member, Object[] args = null)
+        public static Object Get(Object ob, String member, params Object[] args)
         {
             return ob.GetType().InvokeMember(member, System.Reflection.BindingFlags.GetProperty, null, ob, args);
         }
 
-        public static Object Set(Object ob, String member, Object[] args = null)
+        public static Object Set(Object ob, String member, params Object[] args)
         {
             return ob.GetType().InvokeMember(member, System.Reflection.BindingFlags.SetProperty, null, ob, args);
         }
 
-        public static Object Exec(Object ob, String member, Object[] args = null)
+        public static Object Exec(Object ob, String member, params Object[] args)
         {
             return ob.GetType().InvokeMember(member, System.Reflection.BindingFlags.InvokeMethod, null, ob, args);
         }

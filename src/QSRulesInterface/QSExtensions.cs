@@ -1,0 +1,16 @@
+namespace QSRulesInterface.QSExtensions
+{
+	/// <summary>
+	/// Custom information kept on a tender
+	/// </summary>
+	public class TransactionEntryCustom
+	{
+	}
+
+	/// <summary>
+	/// Custom information kept on a transaction entry
+	/// </summary>
+	public class TenderEntryCustom
+	{
+	}
+}
