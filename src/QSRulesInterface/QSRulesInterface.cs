@@ -171,7 +171,9 @@ namespace QSRulesInterface
 
             if (i == -1)
             {
-                return null;
+                sLine = PrinterString.Length > 0 ? PrinterString : null;
+                PrinterString = "";
+                return sLine;
             }
             if (i == 0)
             {

@@ -748,13 +748,9 @@ namespace QSRulesInterface
         {
             QSSession.Exec(transactionEntry, "SetItemTax", new object[] { qItemTax.ItemTax });
         }
-        /// <summary>
-        /// This overload invokes TaxChangeReasonCode as a method, while the string overload sets it
-        /// as a property.
-        /// </summary>
         public void SetTaxChangeReasonCode(QSTaxChangeReasonCode qtCRC)
         {
-            QSSession.Exec(transactionEntry, "TaxChangeReasonCode", new object[] { qtCRC.oTCRC });
+            QSSession.Set(transactionEntry, "TaxChangeReasonCode", new object[] { qtCRC.oTCRC });
         }
         public void SetTaxChangeReasonCode(String sReasonCode)
         {

@@ -71,7 +71,7 @@ namespace GlobalCustomerEdit.Tests
             DateTime dtStart = DateTime.Now.AddSeconds(-1);
             QSSession qs = Store("Printer1Type = 1, Printer1Name = 'PDF', Printer1Enabled = 1");
             string sMark = "Receipt " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            qs.Register.PrintToBestPrinter(sMark + "\nTotal 22.50\n", "");
+            qs.Register.PrintToBestPrinter(sMark + "\nTotal 22.50\nThank you", "");
 
             string sText = "";
             for (int i = 0; i < 60 && !sText.Contains(sMark); i++)
@@ -82,6 +82,7 @@ namespace GlobalCustomerEdit.Tests
             }
             Assert.Contains(sMark, sText);
             Assert.Contains("Total 22.50", sText);
+            Assert.Contains("Thank you", sText);
         }
 
         static string PdfText(string sPdf)

@@ -132,6 +132,9 @@ namespace GlobalCustomerEdit.Tests
             Entry host = (Entry)entry.transactionEntry;
             Assert.Equal("TX1", host.TaxChangeReasonCode.Code);
             Assert.Equal("DS1", host.DiscountReasonCode.Code);
+            QSTransactionEntry other = qs.Transaction.Entries.AddEntry("WIDGET");
+            other.SetTaxChangeReasonCode(new QSTaxChangeReasonCode(qs, "TX1"));
+            Assert.Equal("TX1", ((Entry)other.transactionEntry).TaxChangeReasonCode.Code);
             Assert.Equal("Damaged", new QSDiscountReasonCode(qs, "DS1").Description);
             Assert.Null(new QSTaxChangeReasonCode(qs, "NOPE").oTCRC);
         }
