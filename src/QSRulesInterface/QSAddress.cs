@@ -430,8 +430,11 @@ namespace QSRulesInterface
 			{
 				throw (new Exception("Cannot set first and last name separately for a shipping address. Name must be specified as single variable"));
 			}
-			// Two separate updates; if LastName fails validation, FirstName has already been
-			// saved.
+			// Two separate updates, so the last name is checked before the first name is saved.
+			if (sLast != null && sLast.Length > 50)
+			{
+				throw (new Exception("LastName exceeds maximum length of 50 characters."));
+			}
 			SetField("FirstName", sFirst, 30);
 			SetField("LastName", sLast, 50);
 		}

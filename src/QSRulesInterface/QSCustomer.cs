@@ -2,6 +2,7 @@ using ADODB;
 using QuateTraConstants;
 using QuateTraRMS;
 using System;
+using System.Globalization;
 
 namespace QSRulesInterface
 {
@@ -714,8 +715,8 @@ namespace QSRulesInterface
 			{
 				throw (new Exception("Custom Number must be 1, 2, 3, 4, or 5"));
 			}
-			// The number is formatted with the current culture's default ToString.
-			QSSession.ExecSQLQuery(thisTrans.thisQS.Session, "UPDATE Customer SET CustomNumber" + iCustom + " = " + dNumber + " WHERE ID = " + CustomerID);
+			// The number is written with a point as the decimal separator, whatever the culture.
+			QSSession.ExecSQLQuery(thisTrans.thisQS.Session, "UPDATE Customer SET CustomNumber" + iCustom + " = " + dNumber.ToString(CultureInfo.InvariantCulture) + " WHERE ID = " + CustomerID);
 
 			RefreshCustomer();
 		}
@@ -727,7 +728,7 @@ namespace QSRulesInterface
 			}
 			// The date is written as text in the form yyyy/MM/dd HH:mm:ss.fff; for example 5 March
 			// 2024 14:07 becomes '2024/03/05 14:07:00.000'.
-			QSSession.ExecSQLQuery(QSSession.Get(customer, "Session"), "UPDATE Customer SET CustomDate" + iCustom + " = '" + dtDateTime.ToString("yyyy'/'MM'/'dd' 'HH':'mm':'ss'.'fff") + "' WHERE ID = " + CustomerID);
+			QSSession.ExecSQLQuery(QSSession.Get(customer, "Session"), "UPDATE Customer SET CustomDate" + iCustom + " = '" + dtDateTime.ToString("yyyy'/'MM'/'dd' 'HH':'mm':'ss'.'fff", CultureInfo.InvariantCulture) + "' WHERE ID = " + CustomerID);
 
 			RefreshCustomer();
 		}
@@ -737,7 +738,7 @@ namespace QSRulesInterface
 		/// </summary>
 		private void SetCustomDate(string sCustom, DateTime dtDateTime)
 		{
-			QSSession.ExecSQLQuery(QSSession.Get(customer, "Session"), "UPDATE Customer SET " + sCustom + " = '" + dtDateTime.ToString("yyyy'/'MM'/'dd' 'HH':'mm':'ss'.'fff") + "' WHERE ID = " + CustomerID);
+			QSSession.ExecSQLQuery(QSSession.Get(customer, "Session"), "UPDATE Customer SET " + sCustom + " = '" + dtDateTime.ToString("yyyy'/'MM'/'dd' 'HH':'mm':'ss'.'fff", CultureInfo.InvariantCulture) + "' WHERE ID = " + CustomerID);
 
 			RefreshCustomer();
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using QSRulesInterface;
 using QuateTraRMS;
 using Xunit;
@@ -83,6 +84,21 @@ namespace GlobalCustomerEdit.Tests
             Assert.Equal(4.75, c.CustomNumber3);
             Assert.Equal(2.5, c.CustomNumber2);
             Assert.Equal(new DateTime(2024, 3, 5, 14, 7, 9), c.CustomDate2);
+
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                c.CustomNumber1 = 1.25;
+                CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+                c.CustomDate1 = new DateTime(2024, 3, 5);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(1.25, c.CustomNumber1);
+            Assert.Equal(new DateTime(2024, 3, 5), c.CustomDate1);
         }
 
         [Fact]
