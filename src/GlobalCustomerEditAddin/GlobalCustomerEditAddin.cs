@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
@@ -148,10 +149,6 @@ namespace GlobalCustomerEditAddin
                 {
                     sdbTimeout = (string)value;
                 }
-                else
-                {
-                    bSuccess = false;
-                }
 
 
                 if (!bSuccess)
@@ -175,7 +172,7 @@ namespace GlobalCustomerEditAddin
 
                 UpdateConnectionString();
 
-                if (qs.Transaction.Customer.GlobalCustomer && (GetSetting(HQConnectionString, "AccountTypes").Contains(qs.Transaction.Customer.AccountTypeID.ToString()) || qs.Transaction.Customer.AccountTypeID == 0))
+                if (qs.Transaction.Customer.GlobalCustomer && (GetSetting(HQConnectionString, "AccountTypes").Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Contains(qs.Transaction.Customer.AccountTypeID.ToString()) || qs.Transaction.Customer.AccountTypeID == 0))
                 {
                     Dictionary<int, ShipToAddress> ShipTos = new Dictionary<int, ShipToAddress>();
                     qs.SQLCommand = "SELECT ID, ISNULL(Name, ''), ISNULL(Company,''), ISNULL([Address], ''), ISNULL(Address2, ''), ISNULL(City, ''), ISNULL([State], ''), \r\n                        ISNULL(Country, ''), ISNULL(Zip, ''), ISNULL(PhoneNumber, ''), ISNULL(FaxNumber, ''), ISNULL(EmailAddress, '') FROM ShipTo WHERE CustomerID = " + qs.Transaction.Customer.CustomerID.ToString();
