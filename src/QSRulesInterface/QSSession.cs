@@ -707,12 +707,12 @@ namespace QSRulesInterface
         public double QuantityOnOrder
         {
             get { return (double)QSSession.Get(transactionEntry, "QuantityOnOrder"); }
-            set { QSSession.Exec(transactionEntry, "SetQuantityOnOrder", new object[] { (double)value }); }
+            set { QSSession.Exec(transactionEntry, "SetQuantityOnOrder", new object[] { value }); }
         }
         public double QuantityPurchased
         {
             get { return (double)QSSession.Get(transactionEntry, "QuantityPurchased"); } 
-            set { QSSession.Exec(transactionEntry, "SetQuantityPurchased", new object[] { (double)value }); }
+            set { QSSession.Exec(transactionEntry, "SetQuantityPurchased", new object[] { value }); }
         }
         public double Quantity { 
             get
@@ -730,10 +730,10 @@ namespace QSRulesInterface
                     case TransactionTypeEnum.Layaway :
                     case TransactionTypeEnum.Quote: 
                     case TransactionTypeEnum.BackOrder :
-                        QSSession.Exec(transactionEntry, "SetQuantityOnOrder", new object[] { (double)value });
+                        QSSession.Exec(transactionEntry, "SetQuantityOnOrder", new object[] { value });
                         break;
                     default:
-                        QSSession.Exec(transactionEntry, "SetQuantityPurchased", new object[] { (double)value });
+                        QSSession.Exec(transactionEntry, "SetQuantityPurchased", new object[] { value });
                         break;
                 }
             }
