@@ -184,10 +184,9 @@ namespace GlobalCustomerEditAddin
             // from being read when no row is selected.
             if (CurrentShipToID == 0) return;
             TextBox tb = (TextBox)sender;
-            string name = tb.Name;
             // The switch matches the designer's control names. Renaming a text box without
             // updating its case silently stops that field from reaching the grid.
-            switch (name)
+            switch (tb.Name)
             {
                 case "tbShToName":
                     dgvShipTo.SelectedRows[0].Cells["ShipToName"].Value = tb.Text;

@@ -45,7 +45,6 @@ namespace QSRulesInterface
 			// Reads the customer already attached to the transaction; an ID of 0 marks the
 			// no-customer state.
 			customer = QSSession.Get(qst.transaction, "Customer");
-			int CustomerID = (int)QSSession.Get(customer, "ID");
 
 			bNoCustomer = (CustomerID == 0);
 		}
@@ -80,7 +79,6 @@ namespace QSRulesInterface
 			thisQS = new QSSession(QSSession.Get(thisTrans.transaction, "Session"), qs.sSettingsTableName);
 			thisTrans = new QSTransaction(thisQS);
 			customer = QSSession.Get(thisTrans.transaction, "Customer");
-			int CustomerID = (int)QSSession.Get(customer, "ID");
 
 			bNoCustomer = (CustomerID == 0);
 		}
@@ -126,7 +124,6 @@ namespace QSRulesInterface
 			thisQS = new QSSession(QSSession.Get(thisTrans.transaction, "Session"), qs.sSettingsTableName);
 			thisTrans = new QSTransaction(thisQS);
 			customer = QSSession.Get(thisTrans.transaction, "Customer");
-			int CustomerID = (int)QSSession.Get(customer, "ID");
 
 			bNoCustomer = (CustomerID == 0);
 		}

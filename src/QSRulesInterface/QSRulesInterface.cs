@@ -104,12 +104,9 @@ namespace QSRulesInterface
             Margin = thisQS.GetRSetting("Printer Left Margin (" + iPrinterNum.ToString() + ")");
             if (Margin != "")
             {
-                int i = 0;
-
                 try
                 {
-                    i = Convert.ToInt32(Margin);
-                    iMargin = i;
+                    iMargin = Convert.ToInt32(Margin);
                 }
                 catch
                 {
@@ -198,8 +195,7 @@ namespace QSRulesInterface
 
         public QSDiscountReasonCode(object o)
         {
-            object _oQuixSession = QSSession.Get(o, "Session", null);
-            thisQS = new QSSession(_oQuixSession, "");
+            thisQS = new QSSession(QSSession.Get(o, "Session", null), "");
             _oDRC = o;
         }
         
@@ -208,18 +204,15 @@ namespace QSRulesInterface
             thisQS = qs;
             object oReasonCollection = QSSession.Get(thisQS.Session, "ReasonCodes", null);
             int iCount = (int)QSSession.Get(oReasonCollection, "Count", null);
-            object oDiscountReasonCode = null;
             for (int i = 0; i < iCount; i++)
             {
                 object oReasonCode = QSSession.Get(oReasonCollection, "Element", i + 1);
                 if ((string)QSSession.Get(oReasonCode, "Code", null) == sReasonCode)
                 {
-                    oDiscountReasonCode = oReasonCode;
+                    _oDRC = oReasonCode;
                     break;
                 }
             }
-            
-            _oDRC = oDiscountReasonCode;
         }
         
         public string Code { get { return ((string)QSSession.Get(_oDRC, "Code", null)); } }

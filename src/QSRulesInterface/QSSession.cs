@@ -424,8 +424,7 @@ namespace QSRulesInterface
             // data.
             for (int i = 0; i < TEs.Count; i++)
             {
-                QSTransactionEntry TE = TEs.GetEntry(i + 1);
-                TransEntries.Add(TE);
+                TransEntries.Add(TEs.GetEntry(i + 1));
             }
         }
 
@@ -544,8 +543,7 @@ namespace QSRulesInterface
                 // Entries are fetched by position counted from the end rather than from the
                 // TagBehindEntry object itself. This assumes each tag-behind entry sits directly
                 // before the entry it follows.
-                QSTransactionEntry queue = Entries.GetEntry(Entries.Count - TagAlongCount);
-                qRet = GetTagBehinds(queue);
+                qRet = GetTagBehinds(Entries.GetEntry(Entries.Count - TagAlongCount));
             }
 
             qRet.Add(entry);
@@ -754,13 +752,11 @@ namespace QSRulesInterface
         }
         public void SetTaxChangeReasonCode(String sReasonCode)
         {
-            QSTaxChangeReasonCode QS = new QSTaxChangeReasonCode(thisQS, sReasonCode);
-            QSSession.Set(transactionEntry, "TaxChangeReasonCode", new object[] { QS.oTCRC });
+            QSSession.Set(transactionEntry, "TaxChangeReasonCode", new object[] { new QSTaxChangeReasonCode(thisQS, sReasonCode).oTCRC });
         }
         public void SetDiscountReasonCode(String sReasonCode)
         {
-            QSDiscountReasonCode QS = new QSDiscountReasonCode(thisQS, sReasonCode);
-            QSSession.Set(transactionEntry, "DiscountReasonCode", new object[] { QS.oDRC });
+            QSSession.Set(transactionEntry, "DiscountReasonCode", new object[] { new QSDiscountReasonCode(thisQS, sReasonCode).oDRC });
         }
         public decimal Tax
         {

@@ -25,10 +25,9 @@ namespace QSRulesInterface
 		/// <param name="o"></param>
 		public QSTaxChangeReasonCode(object o)
 		{
-			object session = QSSession.Get(o, "Session");
 			// Built with an empty settings table name, since only the reason code's session is
 			// available.
-			thisQS = new QSSession(session, "");
+			thisQS = new QSSession(QSSession.Get(o, "Session"), "");
 			_oTCRC = o;
 		}
 		/// <summary>
@@ -41,7 +40,6 @@ namespace QSRulesInterface
 			thisQS = qs;
 			object reasonCodes = QSSession.Get(thisQS.Session, "ReasonCodes");
 			int iCount = (int)QSSession.Get(reasonCodes, "Count");
-			object rc = null;
 			// Element is 1-based, hence i + 1. The match is case-sensitive, and if nothing
 			// matches, _oTCRC stays null and Code and Description will fail.
 			for (int i = 0; i < iCount; i++)
@@ -49,11 +47,10 @@ namespace QSRulesInterface
 				object oItem = QSSession.Get(reasonCodes, "Element", i + 1);
 				if ((string)QSSession.Get(oItem, "Code") == sReasonCode)
 				{
-					rc = oItem;
+					_oTCRC = oItem;
 					break;
 				}
 			}
-			_oTCRC = rc;
 		}
 		/// <summary>
 		/// Gets the reason code

@@ -109,8 +109,7 @@ namespace QSRulesInterface
 				QSTender qst = GetEntry(i);
 				if (qst.Code.ToUpper() == sCode.ToUpper())
 				{
-					object newTender = QSSession.Exec(tenders, "Add", qst.descriptor);
-					qstOut = new QSTender(this, newTender);
+					qstOut = new QSTender(this, QSSession.Exec(tenders, "Add", qst.descriptor));
 					break;
 				}
 			}
