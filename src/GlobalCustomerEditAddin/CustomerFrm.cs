@@ -117,9 +117,9 @@ namespace GlobalCustomerEditAddin
             // is skipped.
             foreach (DataGridViewRow row in dgvShipTo.Rows)
             {
-                int ShipToID = Convert.ToInt32((string)row.Cells["ShipToID"].Value);
+                int iShipToID = Convert.ToInt32((string)row.Cells["ShipToID"].Value);
                 ShipToAddress oShipTo;
-                if (ShipTos.TryGetValue(ShipToID, out oShipTo))
+                if (ShipTos.TryGetValue(iShipToID, out oShipTo))
                 {
                     oShipTo.sName = (string)row.Cells["ShipToName"].Value;
                     oShipTo.sCompany = (string)row.Cells["ShipToCompany"].Value;
@@ -134,7 +134,7 @@ namespace GlobalCustomerEditAddin
                     oShipTo.sEmailAddress = (string)row.Cells["ShipToEmail"].Value;
                     // Writing the value back is needed when ShipToAddress is a value type, since
                     // oShipTo would then be a copy. For a reference type it is redundant.
-                    ShipTos[ShipToID] = oShipTo;
+                    ShipTos[iShipToID] = oShipTo;
                 }
             }
 
