@@ -672,7 +672,7 @@ namespace QSRulesInterface
         public QSSession thisQS;
         public Object transactionEntry;
 
-        public List<TenderEntryCustom> CustomInfo = new List<TenderEntryCustom>();
+        public List<TransactionEntryCustom> CustomInfo = new List<TransactionEntryCustom>();
 
         public QSTransactionEntry(QSTransactionEntries qstes, Object transEntry)
         {

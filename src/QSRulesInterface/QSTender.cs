@@ -135,7 +135,7 @@ namespace QSRulesInterface
 		/// <summary>
 		/// A list of all the custom information on a tender
 		/// </summary>
-		public List<TransactionEntryCustom> CustomInfo = new List<TransactionEntryCustom>();
+		public List<TenderEntryCustom> CustomInfo = new List<TenderEntryCustom>();
 		/// <summary>
 		/// GetS a <see cref="QSTender"/> object from a <see cref="QSTenders"/> object and a QuateTra tender object
 		/// </summary>
